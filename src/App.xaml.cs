@@ -14,6 +14,7 @@ namespace ElraTra
             // The database path must be set before any Repositorio is created, since its
             // constructor opens the file named here.
             Aplicativo.LocalLiteDB = dbPath + "/elratra.db";
+            db = new Repositorio();
             // The origem=mobile query marks web visits coming from the app.
             MainPage = new WebViewPage("https://shop.example?origem=mobile");
         }

@@ -89,7 +89,7 @@ namespace ElraTra
 
         async void CollectionView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (IsBusy)
+            if (IsBusy || e.CurrentSelection.Count == 0)
             {
                 return;
             }
@@ -98,8 +98,8 @@ namespace ElraTra
             ((CollectionView)sender).SelectedItem = null;
             try
             {
-                // A null item or a null UrlSite throws here and lands in the catch, so a shop
-                // without a usable site shows the "coming soon" alert instead of crashing.
+                // A null UrlSite throws here and lands in the catch, so a shop without a
+                // usable site shows the "coming soon" alert instead of crashing.
                 if(!dados.UrlSite.Contains("http"))
                 {
                     dados.UrlSite = "https://" + dados.UrlSite;

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace ElraTra.Controlls
+{
+    public class SearchBarCuston : SearchBar
+    {
+    }
+}

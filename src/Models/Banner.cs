@@ -1,0 +1,7 @@
+namespace ElraTra.Models
+{
+    public class Banner
+    {
+        public string Imagem { get; set; }
+    }
+}
