@@ -52,7 +52,7 @@ namespace ElraTra.ViewModels
 
         public Task ExecuteLoadClientesCommand()
         {
-            return Aplicativo.CarregarLista(Itens, "clientes?cidade=" + Uri.EscapeDataString(Aplicativo.Cidade.Cidade ?? "")
+            return Aplicativo.CarregarLista(Itens, "clientes?cidade=" + Uri.EscapeDataString(Aplicativo.Cidade.Cidade)
                 + "&uf=" + Uri.EscapeDataString(Aplicativo.Cidade.UF ?? "")
                 + "&filtro=" + Uri.EscapeDataString(FiltroCliente ?? ""));
         }

@@ -19,7 +19,7 @@ namespace Xamarin.Essentials
         public static DevicePlatform Platform => DevicePlatform.Android;
     }
 
-    public readonly struct DevicePlatform : IEquatable<DevicePlatform>
+    public readonly struct DevicePlatform
     {
         private readonly string nome;
 
@@ -32,13 +32,9 @@ namespace Xamarin.Essentials
 
         public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
 
-        public bool Equals(DevicePlatform other) => nome == other.nome;
-
-        public override bool Equals(object obj) => obj is DevicePlatform other && Equals(other);
+        public override bool Equals(object obj) => obj is DevicePlatform other && nome == other.nome;
 
         public override int GetHashCode() => nome?.GetHashCode() ?? 0;
-
-        public override string ToString() => nome;
 
         public static bool operator ==(DevicePlatform left, DevicePlatform right) => left.Equals(right);
 
