@@ -72,9 +72,11 @@ namespace ElraTra.Testes
             return ((MainPageViewModel)page.BindingContext).Itens.Select(d => d.NomeLoja).ToArray();
         }
 
-        private static CollectionView ListaDeCidades()
+        private static async Task<CollectionView> ListaDeCidades()
         {
-            return ((CidadesPage)PopupNavigation.Instance.PopupStack.Single()).FindByName<CollectionView>("collectionView");
+            var cidades = ((CidadesPage)PopupNavigation.Instance.PopupStack.Single()).FindByName<CollectionView>("collectionView");
+            await Esperar(() => cidades.ItemsSource.Cast<Cidades>().Count() == 3);
+            return cidades;
         }
 
         private static void Tocar(View view)
@@ -101,8 +103,7 @@ namespace ElraTra.Testes
 
             Assert.Equal("Qual sua cidade?", App.db.FindOne().Cidade);
             Assert.Equal("Qual sua cidade?", page.FindByName<Label>("NomeCidade").Text);
-            var cidades = ListaDeCidades();
-            await Esperar(() => cidades.ItemsSource.Cast<Cidades>().Count() == 3);
+            var cidades = await ListaDeCidades();
             Assert.Equal(new[] { "Campinas - SP", "Londrina - PR", "Recife - PE" }, cidades.ItemsSource.Cast<Cidades>().Select(c => c.Descricao));
             await Esperar(() => ((MainPageViewModel)page.BindingContext).Banners.Count == 2);
         }
@@ -112,8 +113,7 @@ namespace ElraTra.Testes
         {
             var pasta = NovaPasta();
             var page = AbrirLojas(Iniciar(pasta));
-            var cidades = ListaDeCidades();
-            await Esperar(() => cidades.ItemsSource.Cast<Cidades>().Count() == 3);
+            var cidades = await ListaDeCidades();
 
             cidades.SelectedItem = cidades.ItemsSource.Cast<Cidades>().First();
 
@@ -200,8 +200,7 @@ namespace ElraTra.Testes
         public async Task EscolherCidadeSemRegistro_AindaFechaASelecao()
         {
             AbrirLojas(Iniciar(NovaPasta()));
-            var cidades = ListaDeCidades();
-            await Esperar(() => cidades.ItemsSource.Cast<Cidades>().Count() == 3);
+            var cidades = await ListaDeCidades();
             Aplicativo.LocalLiteDB = Path.Combine(NovaPasta(), "elratra.db");
             App.db = new Repositorio();
 
