@@ -19,6 +19,8 @@ namespace ElraTra
     [DesignTimeVisible(false)]
     public partial class MainPage : ContentPage
     {
+        bool ajustandoLayout;
+
         public MainPage()
         {
             InitializeComponent();
@@ -51,13 +53,13 @@ namespace ElraTra
 
         protected override void OnSizeAllocated(double width, double height)
         {
-            // IsBusy guards against re-entry while layout runs; it is shared with the tap
-            // handlers, so a size change during a tap skips the layout work.
-            if (IsBusy)
+            // Guards against re-entry while layout runs; kept apart from IsBusy, which the tap
+            // handlers hold, so a size change during a tap still lays the page out.
+            if (ajustandoLayout)
             {
                 return;
             }
-            IsBusy = true;
+            ajustandoLayout = true;
             base.OnSizeAllocated(width, height);
             bool isVertical = height > width;
             if (DeviceInfo.Platform == DevicePlatform.iOS)
@@ -70,7 +72,7 @@ namespace ElraTra
             // The banner carousel is shown only when the page is taller than it is wide.
             Aplicativo.vm.ExibirBanner = isVertical;
             Aplicativo.vm._OnPropertyChanged2();
-            IsBusy = false;
+            ajustandoLayout = false;
         }
 
         void SearchBarCliente()

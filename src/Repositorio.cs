@@ -18,6 +18,7 @@ namespace ElraTra
 
         public void Dispose()
         {
+            db.Dispose();
             System.GC.SuppressFinalize(this);
         }
 

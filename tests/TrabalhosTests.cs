@@ -94,6 +94,8 @@ namespace ElraTra.Testes
             Assert.Equal("https://shop.example?origem=mobile", fonte.Url);
             Assert.Null(App.db.FindOne());
             Assert.True(File.Exists(Path.Combine(pasta, "elratra.db")));
+            App.db.Dispose();
+            File.Open(Path.Combine(pasta, "elratra.db"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]
@@ -180,6 +182,10 @@ namespace ElraTra.Testes
             Assert.False(Aplicativo.vm.ExibirBanner);
             page.Layout(new Rectangle(0, 0, 400, 800));
             Assert.True(Aplicativo.vm.ExibirBanner);
+
+            page.IsBusy = true;
+            page.Layout(new Rectangle(0, 0, 800, 400));
+            Assert.False(Aplicativo.vm.ExibirBanner);
         }
 
         [Fact]
