@@ -71,7 +71,7 @@ namespace ElraTra
             }
             // The banner carousel is shown only when the page is taller than it is wide.
             Aplicativo.vm.ExibirBanner = isVertical;
-            Aplicativo.vm._OnPropertyChanged2();
+            Aplicativo.vm.NotificarExibirBanner();
             ajustandoLayout = false;
         }
 

@@ -40,7 +40,7 @@ namespace ElraTra.ViewModels
             CidadeSelecionada = Aplicativo.Cidade.Descricao;
         }
 
-        public void _OnPropertyChanged2()
+        public void NotificarExibirBanner()
         {
             OnPropertyChanged(nameof(ExibirBanner));
         }
