@@ -65,9 +65,7 @@ namespace ElraTra
             if (DeviceInfo.Platform == DevicePlatform.iOS)
             {
                 Topo.HeightRequest = isVertical ? 160 : 135;
-                Thickness thickness = new Thickness { Left = 0, Top = 40, Right = 0, Bottom = 10 };
-                Thickness thicknessTablet = new Thickness { Left = 0, Top = 15, Right = 0, Bottom = 10 };
-                imageLogo.Margin = isVertical ? thickness : thicknessTablet;
+                imageLogo.Margin = isVertical ? new Thickness(0, 40, 0, 10) : new Thickness(0, 15, 0, 10);
             }
             // The banner carousel is shown only when the page is taller than it is wide.
             Aplicativo.vm.ExibirBanner = isVertical;
