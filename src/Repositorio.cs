@@ -13,7 +13,7 @@ namespace ElraTra
 
         public Repositorio()
         {
-            db = new LiteDatabase(Aplicativo.LocalLiteDB, null);
+            db = new LiteDatabase(Aplicativo.LocalLiteDB);
         }
 
         public void Dispose()
