@@ -14,8 +14,8 @@ using Xunit;
 namespace ElraTra.Testes
 {
     /// <summary>
-    /// The jobs of ../shared/jobs.md, run as the start runs them, against the API stand-in that
-    /// tests/run.sh serves. They share the app's static state, so they stay in this one class.
+    /// The app's jobs, run as the start runs them, against the API stand-in that tests/run.sh
+    /// serves. They share the app's static state, so they stay in this one class.
     /// </summary>
     public class TrabalhosTests
     {
@@ -85,7 +85,7 @@ namespace ElraTra.Testes
         }
 
         [Fact]
-        public void J1_Inicio_MostraALojaNaWebEAbreOBanco()
+        public void Inicio_MostraALojaNaWebEAbreOBanco()
         {
             var pasta = NovaPasta();
             var web = Iniciar(pasta);
@@ -99,7 +99,7 @@ namespace ElraTra.Testes
         }
 
         [Fact]
-        public async Task J2_Lojas_NaPrimeiraVezGuardaOPedidoEAbreASelecaoDeCidade()
+        public async Task Lojas_NaPrimeiraVezGuardaOPedidoEAbreASelecaoDeCidade()
         {
             var page = AbrirLojas(Iniciar(NovaPasta()));
 
@@ -111,7 +111,7 @@ namespace ElraTra.Testes
         }
 
         [Fact]
-        public async Task J3_EscolherCidade_GuardaAListaELembraNoProximoInicio()
+        public async Task EscolherCidade_GuardaAListaELembraNoProximoInicio()
         {
             var pasta = NovaPasta();
             var page = AbrirLojas(Iniciar(pasta));
@@ -130,7 +130,7 @@ namespace ElraTra.Testes
         }
 
         [Fact]
-        public async Task J4_TocarNaCidade_AbreEFechaASelecao()
+        public async Task TocarNaCidade_AbreEFechaASelecao()
         {
             var page = await AbrirLojasDeCampinas();
 
@@ -142,7 +142,7 @@ namespace ElraTra.Testes
         }
 
         [Fact]
-        public async Task J5_Busca_FiltraPorNomeOuSegmentoEVoltaTudoAoReaparecer()
+        public async Task Busca_FiltraPorNomeOuSegmentoEVoltaTudoAoReaparecer()
         {
             var page = await AbrirLojasDeCampinas();
             var busca = page.FindByName<SearchBarCuston>("searchBarClientes");
@@ -158,7 +158,7 @@ namespace ElraTra.Testes
         }
 
         [Fact]
-        public async Task J6_EscolherLoja_AbreOSiteOuAvisaUmaVez()
+        public async Task EscolherLoja_AbreOSiteOuAvisaUmaVez()
         {
             var page = await AbrirLojasDeCampinas();
             var lista = page.FindByName<CollectionView>("Clientes_CollectionView");
@@ -174,7 +174,7 @@ namespace ElraTra.Testes
         }
 
         [Fact]
-        public void J7_Girar_MostraOBannerSoEmPe()
+        public void Girar_MostraOBannerSoEmPe()
         {
             var page = AbrirLojas(Iniciar(NovaPasta()));
 
